@@ -430,6 +430,8 @@ namespace CaptureSDKDemo
         SF_DEMO_STATE_CALLBACK_VIDEO = 8,
         SF_DEMO_STATE_CALLBACK_AUDIO = 16,
         SF_DEMO_STATE_CALLBACK_ESTS = 32,
+        SF_DEMO_STATE_NOINIT = 64,
+        SF_DEMO_STATE_NOINPUT = 128,
     }
 	#endregion
 	

@@ -200,22 +200,22 @@ namespace CaptureSDKDemo
                 switch (index)
                 {
                     case 0:
-                        m_CaptureImageDec.dwImageType = (uint)SF_CaptureImageType.SF_CAPIMG_BMP;
+                        m_CaptureImageDec.dwImageType = (uint)SF_IMAGETYPE.IMAGE_TYPE_BMP;
                         break;
                     case 1:
-                        m_CaptureImageDec.dwImageType = (uint)SF_CaptureImageType.SF_CAPIMG_JPG;
+                        m_CaptureImageDec.dwImageType = (uint)SF_IMAGETYPE.IMAGE_TYPE_JPG;
                         break;
                     case 2:
                         m_CaptureImageDec.dwImageType
-                            = (uint)SF_CaptureImageType.SF_CAPIMG_PNG;
+                            = (uint)SF_IMAGETYPE.IMAGE_TYPE_PNG;
                         break;
                     case 3:
                         m_CaptureImageDec.dwImageType
-                            = (uint)SF_CaptureImageType.SF_CAPIMG_TIF;
+                            = (uint)SF_IMAGETYPE.IMAGE_TYPE_TIFF;
                         break;
                     case 4:
                         m_CaptureImageDec.dwImageType
-                            = (uint)SF_CaptureImageType.SF_CAPIMG_YUV;
+                            = (uint)SF_IMAGETYPE.IMAGE_TYPE_YUY2;
                         break;
                     default:
                         break;
@@ -228,11 +228,11 @@ namespace CaptureSDKDemo
 
                 if (radioButton_Count.IsChecked == true)
                 {
-                    m_CaptureImageDec.dwDurationMode = (uint)SF_CaptureImageDurationMode.SF_CAPIMG_DURATION_MODE_BYTIMES;
+                    m_CaptureImageDec.dwDurationMode = (uint)SF_CAP_API_DURATION.CAP_API_DURATION_COUNT;
                 }
                 else
                 {
-                    m_CaptureImageDec.dwDurationMode = (uint)SF_CaptureImageDurationMode.SF_CAPIMG_DURATION_MODE_BYTIME;
+                    m_CaptureImageDec.dwDurationMode = (uint)SF_CAP_API_DURATION.CAP_API_DURATION_TIME;
                 }
                 // Parse throws on values above uint's range. The key filter admits only digits, so
                 // signs and other characters cannot be typed in.
@@ -294,7 +294,7 @@ namespace CaptureSDKDemo
                 // The struct goes by reference and is reused between calls. Every field the
                 // library reads must be set above for this mode.
                 int iResultSta = CaptureAPI.Garrovex_CaptureImageStart(m_hCaptureDevice, ref m_CaptureImageDec);
-                if (iResultSta != (int)SF_ERROR_CODE.SF_STATUS_CODE_SUCCESS)
+                if (iResultSta != (int)SF_ERRORCODE.SF_OK)
                 {
                     MessageBox.Show("Can't Capture Image.", "Garrovex Capture SDK");
                     m_bStart = !m_bStart;
@@ -321,7 +321,7 @@ namespace CaptureSDKDemo
                 IntPtr pCaller = GCHandle.ToIntPtr(GCH);
 
                 int iResultSta = CaptureAPI.Garrovex_SetEventCallback(m_hCaptureDevice, m_VideoEventCallback, pCaller);
-                if (iResultSta != (int)SF_ERROR_CODE.SF_STATUS_CODE_SUCCESS)
+                if (iResultSta != (int)SF_ERRORCODE.SF_OK)
                 {
                     MessageBox.Show("Can't Start CallBack.", "Garrovex Capture SDK");
                     m_bCallback = !m_bCallback;
@@ -492,22 +492,22 @@ namespace CaptureSDKDemo
             switch (index)
             {
                 case 0:
-                    m_CaptureImageDec.dwImageType = (uint)SF_CaptureImageType.SF_CAPIMG_BMP;
+                    m_CaptureImageDec.dwImageType = (uint)SF_IMAGETYPE.IMAGE_TYPE_BMP;
                     break;
                 case 1:
-                    m_CaptureImageDec.dwImageType = (uint)SF_CaptureImageType.SF_CAPIMG_JPG;
+                    m_CaptureImageDec.dwImageType = (uint)SF_IMAGETYPE.IMAGE_TYPE_JPG;
                     break;
                 case 2:
                     m_CaptureImageDec.dwImageType
-                        = (uint)SF_CaptureImageType.SF_CAPIMG_PNG;
+                        = (uint)SF_IMAGETYPE.IMAGE_TYPE_PNG;
                     break;
                 case 3:
                     m_CaptureImageDec.dwImageType
-                        = (uint)SF_CaptureImageType.SF_CAPIMG_TIF;
+                        = (uint)SF_IMAGETYPE.IMAGE_TYPE_TIFF;
                     break;
                 case 4:
                     m_CaptureImageDec.dwImageType
-                        = (uint)SF_CaptureImageType.SF_CAPIMG_YUV;
+                        = (uint)SF_IMAGETYPE.IMAGE_TYPE_YUY2;
                     break;
                 default:
                     break;
@@ -531,16 +531,15 @@ namespace CaptureSDKDemo
             m_CaptureImageDec.rcCapRect.Bottom = Int32.Parse(textBox_Bottom.Text);
 
             // A single image is a by-count capture of exactly one.
-            m_CaptureImageDec.dwDurationMode = (uint)SF_CaptureImageDurationMode.SF_CAPIMG_DURATION_MODE_BYTIMES;
+            m_CaptureImageDec.dwDurationMode = (uint)SF_CAP_API_DURATION.CAP_API_DURATION_COUNT;
             m_CaptureImageDec.dwDuration = 1;
 
             m_CaptureImageDec.dwVersion = 1;
 
             int iResultSta = CaptureAPI.Garrovex_CaptureImageStart(m_hCaptureDevice, ref m_CaptureImageDec);
-            if (iResultSta != (int)SF_ERROR_CODE.SF_STATUS_CODE_SUCCESS)
+            if (iResultSta != (int)SF_ERRORCODE.SF_OK)
             {
                 MessageBox.Show("Can't Capture Image.", "Garrovex Capture SDK");
-                m_bStart = !m_bStart;
                 return;
             }
         }
