@@ -18,7 +18,7 @@ namespace CaptureSDKDemo
         private IntPtr m_hRecordobject = (IntPtr)0;
         
 
-        private CAPTURE_RECORD_DEC m_CaptureRecordDec = new CAPTURE_RECORD_DEC();
+        private CAPTURE_RECORD_DEC m_CaptureRecordDec = new CAPTURE_RECORD_DEC(1);
 
         SF_DEMOSTATE m_DemoState;
 
@@ -90,8 +90,11 @@ namespace CaptureSDKDemo
         }
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            e.Cancel = true;
-            this.Hide();  
+            if (m_bHide)
+            {
+                e.Cancel = true;
+                this.Hide();
+            }
         }
         private void button_StartCommon_Click(object sender, RoutedEventArgs e)
         {
