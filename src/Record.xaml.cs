@@ -29,6 +29,8 @@ namespace CaptureSDKDemo
         public bool m_bHide = true;
 
         private int m_iEncoderType;
+
+        private Timer m_RecordTimer = new Timer(1000);
         public Record(MainWindow Window, SF_DEMOSTATE DemoState, IntPtr hCaptureDevice)
         {
             m_hCaptureDevice = hCaptureDevice;
@@ -54,6 +56,9 @@ namespace CaptureSDKDemo
 
             InitializeComponent();
             InitWindow();
+
+            m_RecordTimer.Elapsed += theout;
+            m_RecordTimer.Start();
         }
         public void theout(object source, ElapsedEventArgs e)
         {   
@@ -66,6 +71,7 @@ namespace CaptureSDKDemo
                                                    (uiRRecordDuration >> 16) & 0xFF,
                                                    (uiRRecordDuration >> 8) & 0xFF,
                                                    uiRRecordDuration & 0xFF);
+                Dispatcher.BeginInvoke(new Action(() => label_Duration.Content = strDuration));
             }
         }
         private void InitWindow()
@@ -122,6 +128,8 @@ namespace CaptureSDKDemo
             if(CaptureAPI.Garrovex_StartRecordFile(m_hCaptureDevice, ref m_hRecordobject, ref m_CaptureRecordDec) != 0)
             {
                 MessageBox.Show("Can''t Start RecordFile.", "Garrovex Capture SDK");
+                m_bRecordStart = false;
+                return;
             }
 
             button_Start.IsEnabled = false;
@@ -140,6 +148,7 @@ namespace CaptureSDKDemo
         private void Window_Closed(object sender, EventArgs e)
         {
             //stop encode
+            m_RecordTimer.Stop();
             m_bRecordStart = false;
             CaptureAPI.Garrovex_StopRecordFile(m_hCaptureDevice);
              
