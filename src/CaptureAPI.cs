@@ -788,7 +788,7 @@ namespace CaptureSDKDemo
         [DllImport("CaptureApi64.dll")]
         public static extern int Garrovex_CaptureSingleImageToBuffer(
             IntPtr hCaptureObject,
-            StringBuilder lpBmpData,
+            byte[] lpBmpData,
             ref uint plBufferSize,
             uint bOverlayMix,
             uint dwTimeout);

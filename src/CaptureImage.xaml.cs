@@ -37,6 +37,7 @@ namespace CaptureSDKDemo
         /// while it is still registered.
         /// </summary>
         VIDEOEVENTCALLBACK m_VideoEventCallback = new VIDEOEVENTCALLBACK(OnVideoEventCallback);
+        GCHandle m_CallbackHandle;
 
         public CaptureImage(MainWindow Window,
                         SF_DEMOSTATE DemoState,
@@ -234,9 +235,14 @@ namespace CaptureSDKDemo
                 {
                     m_CaptureImageDec.dwDurationMode = (uint)SF_CAP_API_DURATION.CAP_API_DURATION_TIME;
                 }
-                // Parse throws on values above uint's range. The key filter admits only digits, so
-                // signs and other characters cannot be typed in.
-                m_CaptureImageDec.dwDuration = UInt32.Parse(textBox_Duration.Text);
+                // The key filter looks at the key alone, so Shift can still type a digit key's
+                // symbol. That, or a value above uint's range, is refused here.
+                if (!UInt32.TryParse(textBox_Duration.Text, out m_CaptureImageDec.dwDuration))
+                {
+                    MessageBox.Show("Invalid duration.", "Garrovex Capture SDK");
+                    m_bStart = !m_bStart;
+                    return;
+                }
                 // Zero means no limit: it becomes UInt32.MaxValue, so the series runs until it is
                 // stopped. A count of one is refused in count mode, because single shots go
                 // through the other button.
@@ -263,12 +269,17 @@ namespace CaptureSDKDemo
                     m_bStart = !m_bStart;
                     return;
                 }
-                // Only digits can be typed, so every edge is zero or more. No ordering of
-                // Left/Right or Top/Bottom is checked here.
-                m_CaptureImageDec.rcCapRect.Left = Int32.Parse(textBox_Left.Text);
-                m_CaptureImageDec.rcCapRect.Right = Int32.Parse(textBox_Right.Text);
-                m_CaptureImageDec.rcCapRect.Top = Int32.Parse(textBox_Top.Text);
-                m_CaptureImageDec.rcCapRect.Bottom = Int32.Parse(textBox_Bottom.Text);
+                // An edge that isn't a number (a shifted digit key's symbol, or too many digits)
+                // is refused. No ordering of Left/Right or Top/Bottom is checked here.
+                if (!Int32.TryParse(textBox_Left.Text, out m_CaptureImageDec.rcCapRect.Left)
+                   || !Int32.TryParse(textBox_Right.Text, out m_CaptureImageDec.rcCapRect.Right)
+                   || !Int32.TryParse(textBox_Top.Text, out m_CaptureImageDec.rcCapRect.Top)
+                   || !Int32.TryParse(textBox_Bottom.Text, out m_CaptureImageDec.rcCapRect.Bottom))
+                {
+                    MessageBox.Show("Invalid capture area.", "Garrovex Capture SDK");
+                    m_bStart = !m_bStart;
+                    return;
+                }
 
                 if (textBox_CapNumPerSec.Text == "")
                 {
@@ -280,8 +291,9 @@ namespace CaptureSDKDemo
                 uint dwHeight = 0;
                 uint dwFrameRate = 0;
                 CaptureAPI.Garrovex_GetVideoResolutionEx(m_hCaptureDevice, ref dwWidth, ref dwHeight, ref dwFrameRate, -1);
-                uint iCapNumPerSec = UInt32.Parse(textBox_CapNumPerSec.Text);
-                if (iCapNumPerSec < 0)
+                uint iCapNumPerSec = 0;
+                if (!UInt32.TryParse(textBox_CapNumPerSec.Text, out iCapNumPerSec)
+                    || iCapNumPerSec == 0 || iCapNumPerSec > dwFrameRate)
                 {
                     MessageBox.Show("The capture numbers per sec. must between 0 and frame rate.");
                     m_bStart = !m_bStart;
@@ -315,15 +327,16 @@ namespace CaptureSDKDemo
             m_bCallback = !m_bCallback;
             if (m_bCallback == true)
             {
-                // The handle keeps this window reachable, and its pointer is passed to the library
-                // as the caller context for the callback.
-                GCHandle GCH = GCHandle.Alloc(this);
-                IntPtr pCaller = GCHandle.ToIntPtr(GCH);
+                // The handle keeps this window reachable while the callback is registered, and its
+                // pointer is passed to the library as the caller context for the callback.
+                m_CallbackHandle = GCHandle.Alloc(this);
+                IntPtr pCaller = GCHandle.ToIntPtr(m_CallbackHandle);
 
                 int iResultSta = CaptureAPI.Garrovex_SetEventCallback(m_hCaptureDevice, m_VideoEventCallback, pCaller);
                 if (iResultSta != (int)SF_ERRORCODE.SF_OK)
                 {
                     MessageBox.Show("Can't Start CallBack.", "Garrovex Capture SDK");
+                    m_CallbackHandle.Free();
                     m_bCallback = !m_bCallback;
                     return;
                 }
@@ -334,6 +347,7 @@ namespace CaptureSDKDemo
                 // A null delegate with a zero context unregisters the callback. Restarting the
                 // counter means the next session writes over 0.yuv onward.
                 CaptureAPI.Garrovex_SetEventCallback(m_hCaptureDevice, null, IntPtr.Zero); ;
+                m_CallbackHandle.Free();
                 button_CallBackTest.Content = "StartCallBack";
                 m_iCallbackIndex = 0;
             }
@@ -416,13 +430,13 @@ namespace CaptureSDKDemo
         /// <summary>
         /// The last three characters of the path are replaced with the new extension, e.g.
         /// C:\a\CaptureSDK.bmp becomes C:\a\CaptureSDK.png. This assumes a three-letter extension.
-        /// A path shorter than three characters makes Remove throw.
+        /// A path shorter than three characters is left as it is.
         /// </summary>
         private void comboBox_ImageFormat_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             StringBuilder SaveTexeBoxPath;
 
-            switch (comboBox_ImageFormat.SelectedIndex)
+            switch (textBox_SavePath.Text.Length < 3 ? -1 : comboBox_ImageFormat.SelectedIndex)
             {
                 case 0:
                     SaveTexeBoxPath = new StringBuilder(textBox_SavePath.Text);
@@ -525,10 +539,14 @@ namespace CaptureSDKDemo
                 MessageBox.Show("The four parameters of capture area must not be NULL.");
                 return;
             }
-            m_CaptureImageDec.rcCapRect.Left = Int32.Parse(textBox_Left.Text);
-            m_CaptureImageDec.rcCapRect.Right = Int32.Parse(textBox_Right.Text);
-            m_CaptureImageDec.rcCapRect.Top = Int32.Parse(textBox_Top.Text);
-            m_CaptureImageDec.rcCapRect.Bottom = Int32.Parse(textBox_Bottom.Text);
+            if (!Int32.TryParse(textBox_Left.Text, out m_CaptureImageDec.rcCapRect.Left)
+               || !Int32.TryParse(textBox_Right.Text, out m_CaptureImageDec.rcCapRect.Right)
+               || !Int32.TryParse(textBox_Top.Text, out m_CaptureImageDec.rcCapRect.Top)
+               || !Int32.TryParse(textBox_Bottom.Text, out m_CaptureImageDec.rcCapRect.Bottom))
+            {
+                MessageBox.Show("Invalid capture area.", "Garrovex Capture SDK");
+                return;
+            }
 
             // A single image is a by-count capture of exactly one.
             m_CaptureImageDec.dwDurationMode = (uint)SF_CAP_API_DURATION.CAP_API_DURATION_COUNT;

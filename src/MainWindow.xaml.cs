@@ -161,8 +161,8 @@ namespace CaptureSDKDemo
                 if (m_hCaptureDevice != (IntPtr)0)
                 {
                     DeleteCaptureDevice();
-                    DeleteFunctionWindows();
                 }
+                DeleteFunctionWindows();
 
                 for (int i = 0; i < m_uDeviceNum; i++)
                 {

@@ -120,7 +120,11 @@ namespace CaptureSDKDemo
             m_CaptureRecordDec.file_path = m_strFilePath;
 
             int iRecordBitrate = 0;
-            Int32.TryParse(this.textBox_Bitrate.Text, out iRecordBitrate);
+            if (!Int32.TryParse(this.textBox_Bitrate.Text, out iRecordBitrate))
+            {
+                MessageBox.Show("Invalid Bitrate.", "Garrovex Capture SDK");
+                return;
+            }
             m_CaptureRecordDec.video_bitrate = iRecordBitrate * 1000;
             m_CaptureRecordDec.codec_context_qmax = 35;
             m_bRecordStart = true;
