@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 
 namespace CaptureSDKDemo
 {
-    public enum AVSC_HANNEL_FORMAT : int
+    public enum AVS_CHANNEL_FORMAT : int
     {
         AVSC_F_TYPE_UNKNOWN = -1,
         AVSC_F_TYPE_AUTO,
@@ -33,7 +33,7 @@ namespace CaptureSDKDemo
     [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
     public struct ALRONIA_PROPERTY_CAPTURE        //字节和卡的总数
     {
-        public uint uiTotelCardNumber;        //卡的总数
+        public uint uiTotalCardNumber;        //卡的总数
         public uint uiCardTypeNumber;            //多少种类型的卡
         public uint uiFilterNumber;            //总共的DirectShow设备的数量
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]

@@ -18,7 +18,7 @@ namespace CaptureSDKDemo
         public int channels;
         public int samples_per_sec;
         public int bits_persample;
-        public CAPTURE_API_RECORD_MUX_TYPE nux_type;
+        public CAPTURE_API_RECORD_MUX_TYPE mux_type;
         [MarshalAs(UnmanagedType.LPWStr)] public string file_path;
         public int bisrecord;
         public int recordtime;
@@ -39,7 +39,7 @@ namespace CaptureSDKDemo
             channels = 2;
             samples_per_sec = 48000;
             bits_persample = 16;
-            nux_type = CAPTURE_API_RECORD_MUX_TYPE.CAP_API_RECORD_MUX_MP4;
+            mux_type = CAPTURE_API_RECORD_MUX_TYPE.CAP_API_RECORD_MUX_MP4;
             file_path = "";
             bisrecord = 1;
             recordtime = 30;

@@ -340,8 +340,8 @@ namespace CaptureSDKDemo
         public uint uiCardType;
         public uint uicardindex;
         public int lSerialNumber;
-        public int lChannalIndex;
-        public int lDIPNumble;
+        public int lChannelIndex;
+        public int lDIPNumber;
         /// <summary>
         /// With CharSet.Unicode, each name is 256 UTF-16 characters stored inline, which is 512
         /// bytes. When this struct is marshaled to native code, a managed array shorter than
@@ -895,7 +895,7 @@ namespace CaptureSDKDemo
 
         #region Merge
         /// <summary>
-        /// The array is passed as a pointer to its first element. lMegerCount must not exceed
+        /// The array is passed as a pointer to its first element. lMergeCount must not exceed
         /// hArrCaptureObject.Length, or the native side reads past the array. The returned merge
         /// handle is used by the Start/Stop and Merge* calls below, not by the single-object calls.
         /// </summary>
@@ -904,7 +904,7 @@ namespace CaptureSDKDemo
             ref IntPtr phMergeCaptureObject,
             IntPtr[] hArrCaptureObject,
             bool bOtherAudio,
-            uint lMegerCount,
+            uint lMergeCount,
             uint lFirstIndex);
 
         /// <summary>
@@ -925,7 +925,7 @@ namespace CaptureSDKDemo
             IntPtr hMergeCaptureObject);
 
         /// <summary>
-        /// lMegerCount and lFirstIndex are passed by ref here, so this call can fill them in. The
+        /// lMergeCount and lFirstIndex are passed by ref here, so this call can fill them in. The
         /// returned values can then be passed to Garrovex_CreateMergeCaptureObject.
         /// </summary>
         [DllImport("CaptureApi64.dll")]
@@ -934,7 +934,7 @@ namespace CaptureSDKDemo
             ref uint lVideoWidth,
             ref uint lVideoHeight,
             ref uint lFrameDuration,
-            ref uint lMegerCount,
+            ref uint lMergeCount,
             ref uint lFirstIndex,
             uint lModel);
         [DllImport("CaptureApi64.dll")]

@@ -434,39 +434,39 @@ namespace CaptureSDKDemo
         /// </summary>
         private void comboBox_ImageFormat_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            StringBuilder SaveTexeBoxPath;
+            StringBuilder SaveTextBoxPath;
 
             switch (textBox_SavePath.Text.Length < 3 ? -1 : comboBox_ImageFormat.SelectedIndex)
             {
                 case 0:
-                    SaveTexeBoxPath = new StringBuilder(textBox_SavePath.Text);
-                    SaveTexeBoxPath.Remove(SaveTexeBoxPath.Length - 3, 3);
-                    SaveTexeBoxPath.Append("bmp");
-                    textBox_SavePath.Text = SaveTexeBoxPath.ToString();
+                    SaveTextBoxPath = new StringBuilder(textBox_SavePath.Text);
+                    SaveTextBoxPath.Remove(SaveTextBoxPath.Length - 3, 3);
+                    SaveTextBoxPath.Append("bmp");
+                    textBox_SavePath.Text = SaveTextBoxPath.ToString();
                     break;
                 case 1:
-                    SaveTexeBoxPath = new StringBuilder(textBox_SavePath.Text);
-                    SaveTexeBoxPath.Remove(SaveTexeBoxPath.Length - 3, 3);
-                    SaveTexeBoxPath.Append("jpg");
-                    textBox_SavePath.Text = SaveTexeBoxPath.ToString();
+                    SaveTextBoxPath = new StringBuilder(textBox_SavePath.Text);
+                    SaveTextBoxPath.Remove(SaveTextBoxPath.Length - 3, 3);
+                    SaveTextBoxPath.Append("jpg");
+                    textBox_SavePath.Text = SaveTextBoxPath.ToString();
                     break;
                 case 2:
-                    SaveTexeBoxPath = new StringBuilder(textBox_SavePath.Text);
-                    SaveTexeBoxPath.Remove(SaveTexeBoxPath.Length - 3, 3);
-                    SaveTexeBoxPath.Append("png");
-                    textBox_SavePath.Text = SaveTexeBoxPath.ToString();
+                    SaveTextBoxPath = new StringBuilder(textBox_SavePath.Text);
+                    SaveTextBoxPath.Remove(SaveTextBoxPath.Length - 3, 3);
+                    SaveTextBoxPath.Append("png");
+                    textBox_SavePath.Text = SaveTextBoxPath.ToString();
                     break;
                 case 3:
-                    SaveTexeBoxPath = new StringBuilder(textBox_SavePath.Text);
-                    SaveTexeBoxPath.Remove(SaveTexeBoxPath.Length - 3, 3);
-                    SaveTexeBoxPath.Append("tif");
-                    textBox_SavePath.Text = SaveTexeBoxPath.ToString();
+                    SaveTextBoxPath = new StringBuilder(textBox_SavePath.Text);
+                    SaveTextBoxPath.Remove(SaveTextBoxPath.Length - 3, 3);
+                    SaveTextBoxPath.Append("tif");
+                    textBox_SavePath.Text = SaveTextBoxPath.ToString();
                     break;
                 case 4:
-                    SaveTexeBoxPath = new StringBuilder(textBox_SavePath.Text);
-                    SaveTexeBoxPath.Remove(SaveTexeBoxPath.Length - 3, 3);
-                    SaveTexeBoxPath.Append("yuv");
-                    textBox_SavePath.Text = SaveTexeBoxPath.ToString();
+                    SaveTextBoxPath = new StringBuilder(textBox_SavePath.Text);
+                    SaveTextBoxPath.Remove(SaveTextBoxPath.Length - 3, 3);
+                    SaveTextBoxPath.Append("yuv");
+                    textBox_SavePath.Text = SaveTextBoxPath.ToString();
                     break;
                 default:
                     break;

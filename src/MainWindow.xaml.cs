@@ -75,7 +75,7 @@ namespace CaptureSDKDemo
             ALRONIA_PROPERTY_CAPTURE property = new ALRONIA_PROPERTY_CAPTURE();
             property.uiCardTypeNumber = 0;
             property.uiFilterNumber = 0;
-            property.uiTotelCardNumber = 0;      
+            property.uiTotalCardNumber = 0;      
             property.td_CardNumInfo = new CAPTURE_CARD_NUMINFO[6];
             property.td_CaptureFilter = new FILTER_CAPTURE[24];
             

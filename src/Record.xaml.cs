@@ -57,20 +57,20 @@ namespace CaptureSDKDemo
             InitializeComponent();
             InitWindow();
 
-            m_RecordTimer.Elapsed += theout;
+            m_RecordTimer.Elapsed += RecordTimer_Elapsed;
             m_RecordTimer.Start();
         }
-        public void theout(object source, ElapsedEventArgs e)
+        public void RecordTimer_Elapsed(object source, ElapsedEventArgs e)
         {   
             if (m_bRecordStart == true)
             {
-                uint uiRRecordDuration = 0;
-                CaptureAPI.Garrovex_GetRecordDuration(m_hCaptureDevice, ref uiRRecordDuration);
+                uint uiRecordDuration = 0;
+                CaptureAPI.Garrovex_GetRecordDuration(m_hCaptureDevice, ref uiRecordDuration);
                 string strDuration = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}",
-                                                   (uiRRecordDuration >> 24) & 0xFF,
-                                                   (uiRRecordDuration >> 16) & 0xFF,
-                                                   (uiRRecordDuration >> 8) & 0xFF,
-                                                   uiRRecordDuration & 0xFF);
+                                                   (uiRecordDuration >> 24) & 0xFF,
+                                                   (uiRecordDuration >> 16) & 0xFF,
+                                                   (uiRecordDuration >> 8) & 0xFF,
+                                                   uiRecordDuration & 0xFF);
                 Dispatcher.BeginInvoke(new Action(() => label_Duration.Content = strDuration));
             }
         }
@@ -106,13 +106,13 @@ namespace CaptureSDKDemo
         {
             m_CaptureRecordDec.EncoderType = comboBox_Encoder.SelectedIndex;
 
-            uint uiWitdth = 0;
+            uint uiWidth = 0;
             uint uiHeight = 0;
             uint uiDuration = 0;
 
-            CaptureAPI.Garrovex_GetVideoResolutionEx(m_hCaptureDevice, ref uiWitdth, ref uiHeight,
+            CaptureAPI.Garrovex_GetVideoResolutionEx(m_hCaptureDevice, ref uiWidth, ref uiHeight,
                                                                                            ref uiDuration, -1);
-            m_CaptureRecordDec.video_width = uiWitdth;
+            m_CaptureRecordDec.video_width = uiWidth;
             m_CaptureRecordDec.video_height = uiHeight;
             m_CaptureRecordDec.frame_duration = uiDuration;
             

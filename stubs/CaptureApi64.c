@@ -44,8 +44,8 @@ typedef struct
     uint32_t uiCardType;
     uint32_t uicardindex;
     int32_t lSerialNumber;
-    int32_t lChannalIndex;
-    int32_t lDIPNumble;
+    int32_t lChannelIndex;
+    int32_t lDIPNumber;
     uint16_t chCardName[256];
     uint16_t chVideoFilterName[256];
     uint16_t chAudioFilterName[256];
@@ -53,7 +53,7 @@ typedef struct
 
 typedef struct
 {
-    uint32_t uiTotelCardNumber;
+    uint32_t uiTotalCardNumber;
     uint32_t uiCardTypeNumber;
     uint32_t uiFilterNumber;
     CAPTURE_CARD_NUMINFO td_CardNumInfo[6];
@@ -92,7 +92,7 @@ typedef struct
     int32_t channels;
     int32_t samples_per_sec;
     int32_t bits_persample;
-    int32_t nux_type;
+    int32_t mux_type;
     const uint16_t *file_path;
     int32_t bisrecord;
     int32_t recordtime;
@@ -195,7 +195,7 @@ int Garrovex_GetDeviceInfo(ALRONIA_PROPERTY_CAPTURE *info)
 {
     FILTER_CAPTURE *filter = &info->td_CaptureFilter[0];
 
-    info->uiTotelCardNumber = 1;
+    info->uiTotalCardNumber = 1;
     info->uiCardTypeNumber = 1;
     info->uiFilterNumber = 1;
     info->td_CardNumInfo[0].uiCardType = AVS_CARD_TYPE_CAPTUREHDMI;
@@ -204,8 +204,8 @@ int Garrovex_GetDeviceInfo(ALRONIA_PROPERTY_CAPTURE *info)
     filter->uiCardType = AVS_CARD_TYPE_CAPTUREHDMI;
     filter->uicardindex = 0;
     filter->lSerialNumber = (int32_t)CARD_SERIAL_NUMBER;
-    filter->lChannalIndex = 0;
-    filter->lDIPNumble = 0;
+    filter->lChannelIndex = 0;
+    filter->lDIPNumber = 0;
     copy_name(filter->chCardName, CARD_NAME);
     copy_name(filter->chVideoFilterName, VIDEO_FILTER_NAME);
     copy_name(filter->chAudioFilterName, AUDIO_FILTER_NAME);
