@@ -347,11 +347,11 @@ namespace CaptureSDKDemo
         /// bytes. When this struct is marshaled to native code, a managed array shorter than
         /// SizeConst makes the call throw.
         /// </summary>
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)256)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
         public char[] chCardName;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)256)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
         public char[] chVideoFilterName;
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)256)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
         public char[] chAudioFilterName;
     }
 

@@ -346,7 +346,7 @@ namespace CaptureSDKDemo
             {
                 // A null delegate with a zero context unregisters the callback. Restarting the
                 // counter means the next session writes over 0.yuv onward.
-                CaptureAPI.Garrovex_SetEventCallback(m_hCaptureDevice, null, IntPtr.Zero); ;
+                CaptureAPI.Garrovex_SetEventCallback(m_hCaptureDevice, null, IntPtr.Zero);
                 m_CallbackHandle.Free();
                 button_CallBackTest.Content = "StartCallBack";
                 m_iCallbackIndex = 0;

@@ -96,7 +96,7 @@ namespace CaptureSDKDemo
             StringBuilder pstrName = new StringBuilder("", 260);
             
             m_uDeviceNum = property.uiFilterNumber;
-            this.m_Device = new System.Windows.Controls.MenuItem[(int)m_uDeviceNum];
+            this.m_Device = new System.Windows.Controls.MenuItem[m_uDeviceNum];
 
             for (int i = 0; i < m_uDeviceNum; i++)
             {
