@@ -36,7 +36,7 @@ namespace CaptureSDKDemo
         public uint uiTotalCardNumber;        //卡的总数
         public uint uiCardTypeNumber;            //多少种类型的卡
         public uint uiFilterNumber;            //总共的DirectShow设备的数量
-        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6)]
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = (int)SF_AVS_DEFINE.BYMAX_CARD_NUMBER)]
         public CAPTURE_CARD_NUMINFO[] td_CardNumInfo;    //每一种卡的卡数和VID，卡的类型
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 24)]
         public FILTER_CAPTURE[] td_CaptureFilter;    //设备上的卡的信息，布局同上

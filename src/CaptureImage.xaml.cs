@@ -59,8 +59,8 @@ namespace CaptureSDKDemo
 
             m_CaptureImageDec.dwVersion = 1;
             m_CaptureImageDec.dwCaptureType = 1;
-            m_CaptureImageDec.dwImageType = 1;
-            m_CaptureImageDec.dwDurationMode = 2;
+            m_CaptureImageDec.dwImageType = (uint)SF_IMAGETYPE.IMAGE_TYPE_BMP;
+            m_CaptureImageDec.dwDurationMode = (uint)SF_CAP_API_DURATION.CAP_API_DURATION_COUNT;
             m_CaptureImageDec.dwCapNumPerSec = 5;
             m_CaptureImageDec.dwDuration = 10;
             // The default capture area spans 0..720 horizontally and 0..576 vertically.

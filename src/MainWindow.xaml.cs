@@ -66,7 +66,7 @@ namespace CaptureSDKDemo
             this.pictureBoxShowMain.TabStop = false;
             
             //init capture sdk
-            if (CaptureAPI.Garrovex_Initialize() != 0)
+            if (CaptureAPI.Garrovex_Initialize() != (int)SF_ERRORCODE.SF_OK)
             {
                 MessageBox.Show("Garrovex_Initialize  error .", "Garrovex Capture SDK");
                 return -1;
@@ -76,10 +76,10 @@ namespace CaptureSDKDemo
             property.uiCardTypeNumber = 0;
             property.uiFilterNumber = 0;
             property.uiTotalCardNumber = 0;      
-            property.td_CardNumInfo = new CAPTURE_CARD_NUMINFO[6];
+            property.td_CardNumInfo = new CAPTURE_CARD_NUMINFO[(int)SF_AVS_DEFINE.BYMAX_CARD_NUMBER];
             property.td_CaptureFilter = new FILTER_CAPTURE[24];
             
-            if (CaptureAPI.Garrovex_GetDeviceInfo(ref property) != 0)
+            if (CaptureAPI.Garrovex_GetDeviceInfo(ref property) != (int)SF_ERRORCODE.SF_OK)
             {
                 MessageBox.Show("Can't get the DeviceInfo.", "Garrovex Capture SDK");
                 return -1;
@@ -100,7 +100,7 @@ namespace CaptureSDKDemo
 
             for (int i = 0; i < m_uDeviceNum; i++)
             {
-                if (CaptureAPI.Garrovex_GetDeviceName((uint)i,pstrName) != 0)
+                if (CaptureAPI.Garrovex_GetDeviceName((uint)i,pstrName) != (int)SF_ERRORCODE.SF_OK)
                 {
                     MessageBox.Show("Can't Get the DeviceName.", "Garrovex Capture SDK");
                     return -1;
@@ -179,7 +179,7 @@ namespace CaptureSDKDemo
                 int hr = CaptureAPI.Garrovex_CreateCaptureObject((uint)iIndex, this.pictureBoxShowMain.Handle,
                                                                                                            ref m_hCaptureDevice, (IntPtr)0, (IntPtr)0);
     
-                if (hr != 0)
+                if (hr != (int)SF_ERRORCODE.SF_OK)
                 {
                     MessageBox.Show("Can't Create the capture device.", "Garrovex Capture SDK");
                 }
@@ -263,7 +263,7 @@ namespace CaptureSDKDemo
         {
             uint iSerialNumber = 0;
 
-            if (CaptureAPI.Garrovex_GetDeviceSerialNum((uint)m_iCurrentDeviceIndex, ref iSerialNumber) != 0)
+            if (CaptureAPI.Garrovex_GetDeviceSerialNum((uint)m_iCurrentDeviceIndex, ref iSerialNumber) != (int)SF_ERRORCODE.SF_OK)
             {
                 MessageBox.Show("Can't get DeviceSerialNum.", "Garrovex Capture SDK");
                 return;
@@ -296,7 +296,7 @@ namespace CaptureSDKDemo
         {
             IntPtr hParent = new IntPtr(0);
             GetSystemMenu(hParent, 0);
-            if (CaptureAPI.Garrovex_ShowVideoProperty(m_hCaptureDevice, hParent) != 0)
+            if (CaptureAPI.Garrovex_ShowVideoProperty(m_hCaptureDevice, hParent) != (int)SF_ERRORCODE.SF_OK)
             {
                 MessageBox.Show("Can''t Show VideoProperty.", "Garrovex Capture SDK");
                 return;

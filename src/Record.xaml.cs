@@ -129,7 +129,7 @@ namespace CaptureSDKDemo
             m_CaptureRecordDec.codec_context_qmax = 35;
             m_bRecordStart = true;
 
-            if(CaptureAPI.Garrovex_StartRecordFile(m_hCaptureDevice, ref m_hRecordobject, ref m_CaptureRecordDec) != 0)
+            if(CaptureAPI.Garrovex_StartRecordFile(m_hCaptureDevice, ref m_hRecordobject, ref m_CaptureRecordDec) != (int)SF_ERRORCODE.SF_OK)
             {
                 MessageBox.Show("Can''t Start RecordFile.", "Garrovex Capture SDK");
                 m_bRecordStart = false;

@@ -38,7 +38,7 @@ namespace CaptureSDKDemo.Tests
             Assert.Equal(0, CaptureAPI.Garrovex_Initialize());
 
             ALRONIA_PROPERTY_CAPTURE property = new ALRONIA_PROPERTY_CAPTURE();
-            property.td_CardNumInfo = new CAPTURE_CARD_NUMINFO[6];
+            property.td_CardNumInfo = new CAPTURE_CARD_NUMINFO[(int)SF_AVS_DEFINE.BYMAX_CARD_NUMBER];
             property.td_CaptureFilter = new FILTER_CAPTURE[24];
             Assert.Equal(0, CaptureAPI.Garrovex_GetDeviceInfo(ref property));
             Assert.Equal(1u, property.uiFilterNumber);
